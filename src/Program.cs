@@ -1,0 +1,15 @@
+using System;
+using System.Windows.Forms;
+
+namespace Jotter
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.ThreadException += (Sender, E) => MessageBox.Show(E.Exception.Message);
+            Application.Run(new MainForm());
+        }
+    }
+}

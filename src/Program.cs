@@ -9,7 +9,14 @@ namespace Jotter
         static void Main()
         {
             Application.ThreadException += (Sender, E) => MessageBox.Show(E.Exception.Message);
-            Application.Run(new MainForm());
+            try
+            {
+                Application.Run(new MainForm());
+            }
+            catch (Exception Ex)
+            {
+                MessageBox.Show(Ex.Message);
+            }
         }
     }
 }

@@ -138,7 +138,7 @@ namespace Jotter
                     return (SheetHolder)Serializer.Serializer.ByteArrayToObject(Compression.Compression.Decompress(data));
                 }
             }
-            catch
+            catch (Exception ex) when (ex is FileNotFoundException || ex is DirectoryNotFoundException)
             {
                 return new SheetHolder();
             }

@@ -81,8 +81,11 @@ namespace Jotter.Tests
             SheetHolder loaded = SheetHolder.Load(file);
             Assert.Equal(new[] { "A", "B" }, Names(loaded));
             Assert.Equal(text, loaded.GetSheet("B"));
+            File.WriteAllText(file, "not a save");
+            Assert.ThrowsAny<Exception>(() => SheetHolder.Load(file));
             File.Delete(file);
             Assert.Empty(SheetHolder.Load(file).Sheets);
+            Assert.Empty(SheetHolder.Load(Path.Combine(file, "sheets.dat")).Sheets);
         }
     }
 }
